@@ -1,0 +1,14 @@
+namespace TelmeTor.Interface
+{
+   public interface IResponse_JYOMS
+    {
+
+        /// <summary>
+        /// 获取数据总参数
+        /// </summary>
+        /// <returns></returns>
+        int getTotal();
+    }
+
+    
+}
