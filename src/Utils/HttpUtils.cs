@@ -39,14 +39,16 @@ namespace TelmeTor.Utils
 
             // GetResponse blocks until the server answers, and an error status arrives as a
             // WebException rather than as a returned string.
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            Stream myResponseStream = response.GetResponseStream();
-            // The body is always decoded as UTF-8, whatever charset the server declares.
-            StreamReader myStreamReader = new StreamReader(myResponseStream, Encoding.UTF8);
-            string retString = myStreamReader.ReadToEnd();
-            myStreamReader.Close();
-            myResponseStream.Close();
-            return retString;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            {
+                Stream myResponseStream = response.GetResponseStream();
+                // The body is always decoded as UTF-8, whatever charset the server declares.
+                StreamReader myStreamReader = new StreamReader(myResponseStream, Encoding.UTF8);
+                string retString = myStreamReader.ReadToEnd();
+                myStreamReader.Close();
+                myResponseStream.Close();
+                return retString;
+            }
         }
         #endregion
         /// <summary>   
@@ -94,17 +96,14 @@ namespace TelmeTor.Utils
                     httpContent = new StringContent(strContent);
                     httpClient.Timeout = TimeSpan.FromMinutes(1);
                     httpContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(strMediatype);
-
-                    if (header != null)
-                    {                      
-                        
-                            foreach (var item in header.Keys)
-                            {
-                                // Header values go on the client's default headers, which reach
-                                // only this request because the client is not reused.
-                                httpClient.DefaultRequestHeaders.Add(item, header[item]);
-                            }
-
+                }
+                if (header != null)
+                {
+                    foreach (var item in header.Keys)
+                    {
+                        // Header values go on the client's default headers, which reach
+                        // only this request because the client is not reused.
+                        httpClient.DefaultRequestHeaders.Add(item, header[item]);
                     }
                 }
                 // Result blocks until the POST completes, and a failed task arrives as an
@@ -198,7 +197,16 @@ namespace TelmeTor.Utils
             foreach (string name in nvc.AllKeys)
             {
                 string[] values = nvc.GetValues(name);
-                if (values == null)
+                if (name == null)
+                {
+                    // A segment without "=" comes under a null name; it is kept as a key that maps
+                    // to null, unless it is empty or the same name also comes with a value.
+                    foreach (string flag in values)
+                    {
+                        if (flag != "" && nvc.GetValues(flag) == null) hashtable[flag] = null;
+                    }
+                }
+                else if (values == null)
                 {
                     hashtable.Add(name, null);
                 }
@@ -227,7 +235,8 @@ namespace TelmeTor.Utils
             // ones are uppercased.
             for (int i = 0; i < str.Length; i++)
             {
-                string ori = str[i].ToString();
+                // A surrogate pair is encoded as one character, so that it gives its own UTF-8 bytes.
+                string ori = char.IsHighSurrogate(str[i]) && i + 1 < str.Length ? str.Substring(i++, 2) : str[i].ToString();
                 string cur = HttpUtility.UrlEncode(ori, encoding);
                 // Unchanged characters such as letters and digits are copied as they are. Changed
                 // ones get uppercase hex: "/" becomes "%2f" and then "%2F", while a space becomes

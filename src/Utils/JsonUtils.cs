@@ -1,7 +1,7 @@
 /*
- * Converts objects to and from JSON with Newtonsoft.Json. The plain read and write methods use
- * settings that skip null values, and the dated overload formats DateTime values with a pattern
- * the caller gives, through IsoDateTimeConverter.
+ * Converts objects to and from JSON with Newtonsoft.Json. The read and write methods use
+ * settings that skip null values, and the dated overload also formats DateTime values with a
+ * pattern the caller gives, through IsoDateTimeConverter.
  */
 using System.Web;
 using System.Web.Security;
@@ -56,9 +56,10 @@ namespace TelmeTor.Utils
             // Takes a .NET date format pattern such as "yyyy-MM-dd HH:mm:ss", which replaces the
             // default ISO 8601 form.
             m_dtFormat.DateTimeFormat = strDateFormat;
+            s.Converters.Add(m_dtFormat);
             // The output is indented over several lines, unlike the compact output of the overload
             // above.
-            return JsonConvert.SerializeObject(obj, Formatting.Indented, m_dtFormat);
+            return JsonConvert.SerializeObject(obj, Formatting.Indented, s);
         }
     }
 }

@@ -159,7 +159,7 @@ namespace TelmeTor.Utils
         public static LogUtils CreateInstance()
         {
             string appName = System.AppDomain.CurrentDomain.FriendlyName;
-            appName = appName.Substring(0, appName.Length - 4);
+            appName = Path.GetFileNameWithoutExtension(appName);
 
             LogUtils log = new LogUtils();
             log.LogFolder = System.AppDomain.CurrentDomain.BaseDirectory;
@@ -233,6 +233,9 @@ namespace TelmeTor.Utils
         {
             switch (logLevel)
             {
+                case 0:
+                    LogLevel = LogLevelKind.Order;
+                    break;
                 case 1:
                     LogLevel = LogLevelKind.Info;
                     break;

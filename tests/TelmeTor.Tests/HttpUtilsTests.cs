@@ -57,6 +57,10 @@ namespace TelmeTor.Tests
                 Assert.Equal("application/json||x", body);
 
                 Assert.Equal("application/json||y", HttpUtils.PostSync(server.Url, "y"));
+
+                body = HttpUtils.PostSync(server.Url, "", out status, "application/json",
+                    new Dictionary<string, string> { { "X-Sign", "s2" } });
+                Assert.Equal("|s2|", body);
             }
         }
 
@@ -66,6 +70,11 @@ namespace TelmeTor.Tests
             System.Collections.Hashtable table = HttpUtils.AnalysisHttpContent("a=1&a=2&%E5%90%8D=%E4%B8%AD+x");
             Assert.Equal(new[] { "1", "2" }, (string[])table["a"]);
             Assert.Equal("中 x", table["名"]);
+
+            table = HttpUtils.AnalysisHttpContent("a=1&flag");
+            Assert.Equal("1", table["a"]);
+            Assert.True(table.ContainsKey("flag"));
+            Assert.Null(table["flag"]);
         }
     }
 }
