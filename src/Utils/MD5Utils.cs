@@ -85,7 +85,7 @@ namespace TelmeTor.Utils
             byte[] b2 = Encoding.ASCII.GetBytes(hex2);
             for (int i = 0; i < b1.Length; i++)
             {
-                long num = (long)(b1[i] ^ b2[i]);
+                long num = b1[i] ^ b2[i];
                 returnstr += num.ToString();
             }
             return returnstr;

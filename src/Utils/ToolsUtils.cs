@@ -105,7 +105,7 @@ namespace TelmeTor.Utils
         {
             if (maxPageNum == 0) return 1;
 
-            decimal dm = (decimal)recordNum / (decimal)maxPageNum;
+            decimal dm = (decimal)recordNum / maxPageNum;
             int page = (int)Math.Ceiling(dm); //向上取整
             return page;
         }
