@@ -503,7 +503,6 @@ namespace TelmeTor.Utils
 
             string file = string.Empty;   //日志文件名称
             string path = string.Empty;   //文件的路径
-            string fileExtension = string.Empty;
             string fullName = string.Empty;  //文件的全路径,包含扩展名
 
             file = LogFileName;
