@@ -442,7 +442,7 @@ namespace TelmeTor.Utils
         /// <summary>
         /// 异常日志
         /// </summary>
-        /// <param name="ex">异暂</param>
+        /// <param name="ex">异常</param>
         public static void SExceptionLog(Exception ex)
         {
 
@@ -464,7 +464,7 @@ namespace TelmeTor.Utils
         /// <summary>
         /// 异常日志
         /// </summary>
-        /// <param name="ex">异暂</param>
+        /// <param name="ex">异常</param>
         public void ExceptionLog(Exception ex)
         {
 
@@ -488,7 +488,7 @@ namespace TelmeTor.Utils
 
 
         /// <summary>
-        /// 将Log日志写入姓文件
+        /// 将Log日志写入文件
         /// </summary>
         /// <param name="WriteMsg">Log日志</param>
         /// <param name="kind">Log日志记录级别</param>

@@ -54,12 +54,12 @@ namespace TelmeTor.Utils
         public static string YtEncryptMD5(string data)
         {
 
-            //反转字符台的字符形成一个hex2
+            //反转字符串的字符形成一个hex2
             char[] arr_rev = data.ToCharArray();
             System.Array.Reverse(arr_rev);
             string hex2 = new string(arr_rev);
 
-            //异XOR转换，以hex1,hex2两个参数的Ascll码
+            //异或转换，以hex1,hex2两个参数的Ascll码
             string strtoMd5 = ConvertHexToXor(data, hex2);
 
             string encryptedKey = "";
